@@ -1229,8 +1229,8 @@ namespace MyNamespace
             if(openFileDialogConfig.ShowDialog() == DialogResult.OK)
             {
                 home = openFileDialogConfig.FileName.ToString();
-                // The chosen path is split at its last backslash into folder and file name.
-                int i1 = home.LastIndexOf("\\");
+                // The chosen path is split at its last directory separator into folder and name.
+                int i1 = home.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                 Common.selectPath = home.Substring(0, i1);
                 Common.selectFile = home.Substring(i1 + 1);
 

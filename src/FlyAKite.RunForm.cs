@@ -704,7 +704,7 @@ namespace MyNamespace
 			{
 				Common.muAbort = true;
 				Common.WriteSLn("When **Running**, select Quit twice to quit");
-				Global.runTextIn.Focus();
+				Global.runTextOut.Focus();
 				e.Cancel = true;
 				return;
 			}
