@@ -123,8 +123,11 @@ namespace MyNamespace
             System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
         {
             linkLabelAbout.LinkVisited = true;
-            // Process.Start hands the URL to the shell, which opens it in the default browser.
-            Process.Start(Global.programURL);
+            // Process.Start hands the URL to the shell, which opens it in the default browser. Mono's
+            // shell start never reaches xdg-open, so on Unix the URL goes to xdg-open directly.
+            if (System.Environment.OSVersion.Platform == System.PlatformID.Unix)
+                Process.Start("xdg-open", Global.programURL);
+            else Process.Start(Global.programURL);
         }
    }
 }
