@@ -366,7 +366,7 @@ namespace MyNamespace
         public static void WCurDir(string fName)
         {
             string dir = System.IO.Directory.GetCurrentDirectory();
-            if (dir.Substring(dir.Length - 1) != "\\") dir = dir + "\\";
+            if (dir.Substring(dir.Length - 1) != System.IO.Path.DirectorySeparatorChar.ToString()) dir = dir + System.IO.Path.DirectorySeparatorChar;
             // A drive letter in fName means it does not depend on the current directory, so only
             // the directory is shown.
             if (fName.Length > 1 && fName[1] == ':' )

@@ -114,6 +114,7 @@ namespace FlyAKiteTests
             {
                 app.Key(Keys.F7);
                 Assert.Contains("Reading data file Data.txt", app.Pane);
+                Assert.Contains("Full name = " + Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "Data.txt\n", app.Pane);
                 Assert.Equal(3, FlyAKite.Param.lines);
                 Assert.Equal(7500.0, FlyAKite.Data[2].length);
                 Assert.Equal(6.5, FlyAKite.Data[3].tension);
