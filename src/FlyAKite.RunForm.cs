@@ -703,6 +703,7 @@ namespace MyNamespace
 			if ((!Common.muAbort) && (Common.running))
 			{
 				Common.muAbort = true;
+				Common.abortCalc = true;
 				Common.WriteSLn("When **Running**, select Quit twice to quit");
 				Global.runTextOut.Focus();
 				e.Cancel = true;

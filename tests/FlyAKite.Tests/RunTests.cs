@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using MyNamespace;
@@ -233,20 +234,26 @@ namespace FlyAKiteTests
         }
 
         [Fact]
-        public void FirstQuitWhileRunningOnlyAsksForASecond()
+        public void FirstQuitWhileRunningAbortsTheCalculationAndASecondQuits()
         {
             using (App app = new App())
             {
-                Common.running = true;
-                App.Click(app.Run, "buttonQuit");
+                app.Load("Quit.txt", Header + string.Concat(Enumerable.Repeat(" 9315 5 14 3\n", 100)) + "EOF\n");
+                App.WhenShown(f => f == app.Run && Common.running, f => App.Click(f, "buttonQuit"));
+                app.Key(Keys.F8);
                 Assert.Contains("When **Running**, select Quit twice to quit", app.Pane);
-                Assert.True(Common.muAbort);
+                Assert.Contains("Manually aborted before convergence", app.Pane);
+                Assert.Equal(0.0, FlyAKite.Data[100].factor);
                 Assert.True(Global.runFormUp);
                 Assert.True(app.Run.Visible);
 
                 App.Click(app.Run, "buttonQuit");
                 Assert.False(Global.runFormUp);
                 Assert.True(app.Startup.Visible);
+                App.Click(app.Startup, "buttonRun");
+                app.Run = Global.objRunForm;
+                app.Key(Keys.F8);
+                Assert.Equal(25.14, FlyAKite.Data[1].factor, 2);
             }
         }
     }
