@@ -308,7 +308,12 @@ namespace MyNamespace
          this.stringReader = new System.IO.StringReader( helpText );
          this.printDialogHelp.Document = this.printDocumentHelp;
          if ( this.printDialogHelp.ShowDialog() == DialogResult.OK )
+         {
+            // Print Preview leaves its preview controller on the document, and the dialog wraps
+            // whatever controller it finds: print through a printing one.
+            printDocumentHelp.PrintController = new System.Drawing.Printing.StandardPrintController();
             printDocumentHelp.Print();
+         }
       }
 
       ///<summary>Prn(-): writes st to helpTextOut without \n

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
@@ -104,23 +105,30 @@ namespace FlyAKiteTests
                 App.Call(help, "menuPrintSetup_Click", help, EventArgs.Empty);
                 Assert.Same(document, dialog.Document);
 
-                int[] pages = new int[2];
-                for (int i = 0; i < 2; i++)
+                // Each page records whether it went to a preview: Preview, Print, Print, Preview.
+                List<bool>[] pages = { new List<bool>(), new List<bool>(), new List<bool>(), new List<bool>() };
+                int call = 0;
+                document.PrintPage += (s, e) => pages[call].Add(document.PrintController.IsPreview);
+                PrintPreviewDialog previewDialog = (PrintPreviewDialog)App.Field(help, "printPreviewDialog");
+                for (call = 0; call < 4; call++)
                 {
-                    PreviewPrintController preview = new PreviewPrintController();
-                    document.PrintController = preview;
+                    if (call == 0 || call == 3)
+                    {
+                        App.WhenShown(f => f == previewDialog, f => f.Close());
+                        App.Call(help, "menuPrintPreview_Click", help, EventArgs.Empty);
+                        continue;
+                    }
                     App.WhenShown(f => f.Controls.Contains((Control)App.Field(dialog, "accept_button")),
                         f => ((Button)App.Field(dialog, "accept_button")).PerformClick());
                     App.Call(help, "menuPrint_Click", help, EventArgs.Empty);
-                    pages[i] = preview.GetPreviewPageInfo().Length;
                 }
                 int lines = Text(help).Lines.Length;
-                Assert.InRange(pages[0], 2, lines / 20);
-                Assert.Equal(pages[0], pages[1]);
-
-                PrintPreviewDialog previewDialog = (PrintPreviewDialog)App.Field(help, "printPreviewDialog");
-                App.WhenShown(f => f == previewDialog, f => f.Close());
-                App.Call(help, "menuPrintPreview_Click", help, EventArgs.Empty);
+                Assert.InRange(pages[1].Count, 2, lines / 20);
+                Assert.All(pages[1], preview => Assert.False(preview));
+                Assert.Equal(pages[1], pages[2]);
+                Assert.All(pages[0], preview => Assert.True(preview));
+                Assert.Equal(pages[0], pages[3]);
+                Assert.Equal(pages[0].Count, pages[1].Count);
                 Assert.Same(document, previewDialog.Document);
             }
         }
