@@ -110,18 +110,19 @@ namespace FlyAKiteTests
                 int call = 0;
                 document.PrintPage += (s, e) => pages[call].Add(document.PrintController.IsPreview);
                 PrintPreviewDialog previewDialog = (PrintPreviewDialog)App.Field(help, "printPreviewDialog");
-                for (call = 0; call < 4; call++)
+                Action previewStep = delegate
                 {
-                    if (call == 0 || call == 3)
-                    {
-                        App.WhenShown(f => f == previewDialog, f => f.Close());
-                        App.Call(help, "menuPrintPreview_Click", help, EventArgs.Empty);
-                        continue;
-                    }
+                    App.WhenShown(f => f == previewDialog, f => f.Close());
+                    App.Call(help, "menuPrintPreview_Click", help, EventArgs.Empty);
+                };
+                Action printStep = delegate
+                {
                     App.WhenShown(f => f.Controls.Contains((Control)App.Field(dialog, "accept_button")),
                         f => ((Button)App.Field(dialog, "accept_button")).PerformClick());
                     App.Call(help, "menuPrint_Click", help, EventArgs.Empty);
-                }
+                };
+                Action[] steps = { previewStep, printStep, printStep, previewStep };
+                for (call = 0; call < steps.Length; call++) steps[call]();
                 int lines = Text(help).Lines.Length;
                 Assert.InRange(pages[1].Count, 2, lines / 20);
                 Assert.All(pages[1], preview => Assert.False(preview));
