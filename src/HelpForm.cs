@@ -393,6 +393,9 @@ namespace MyNamespace
             this.stringReader = new System.IO.StringReader( helpText );
             this.printPreviewDialog.Document = this.printDocumentHelp;
             this.printPreviewDialog.FormBorderStyle = FormBorderStyle.Fixed3D;
+            // Print Setup's OK wraps the document's controller for printing, and the preview keeps
+            // such a controller: hand it a plain one, which the preview replaces with its own.
+            printDocumentHelp.PrintController = new System.Drawing.Printing.StandardPrintController();
             this.printPreviewDialog.ShowDialog();
          }
          catch(Exception xcp)

@@ -100,12 +100,13 @@ namespace FlyAKiteTests
                 PrintDialog dialog = (PrintDialog)App.Field(help, "printDialogHelp");
                 Assert.True(document.PrinterSettings.IsValid);
 
-                App.WhenShown(f => f.Controls.Contains((Control)App.Field(dialog, "cancel_button")),
-                    f => ((Button)App.Field(dialog, "cancel_button")).PerformClick());
+                App.WhenShown(f => f.Controls.Contains((Control)App.Field(dialog, "accept_button")),
+                    f => ((Button)App.Field(dialog, "accept_button")).PerformClick());
                 App.Call(help, "menuPrintSetup_Click", help, EventArgs.Empty);
                 Assert.Same(document, dialog.Document);
 
-                // Each page records whether it went to a preview: Preview, Print, Print, Preview.
+                // Each page records whether it went to a preview: Preview (after Print Setup's OK), Print,
+                // Print, Preview.
                 List<bool>[] pages = { new List<bool>(), new List<bool>(), new List<bool>(), new List<bool>() };
                 int call = 0;
                 document.PrintPage += (s, e) => pages[call].Add(document.PrintController.IsPreview);
