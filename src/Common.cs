@@ -67,7 +67,7 @@ namespace MyNamespace
                if (outB.Text.Substring(len - 1) != "\n") 
                {WriteLn(outB, null);}
 
-               if (outB.Text.Substring(outB.Text.Length - 2) != "\n\n") 
+               if (outB.Text.Length < 2 || outB.Text.Substring(outB.Text.Length - 2) != "\n\n") 
                { WriteLn(outB, null); }
 
            }

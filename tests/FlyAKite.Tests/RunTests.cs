@@ -38,6 +38,11 @@ namespace FlyAKiteTests
                 Assert.DoesNotContain("something to clear", app.Pane);
                 Assert.StartsWith("Output Screen: Cleared ", app.Pane);
                 Assert.Contains("FlyAKite, C# Version 1.0.0.0\n", app.Pane);
+
+                Global.runTextOut.Clear();
+                Common.WriteLn();
+                Common.WriteDLn("after one blank line");
+                Assert.Equal("\n\nafter one blank line\n", app.Pane);
             }
         }
 
