@@ -49,10 +49,14 @@ namespace MyNamespace
 		public RunForm()
 		{
 			InitializeComponent();
-			// Global.runTextOut must be set before anything writes output through Global.
-			Global.runTextOut = richTextOut;
-			Global.runTextOut.Clear();
-			Global.objRunForm = this;
+			// Global.runTextOut must be set before anything writes output through Global. A second
+			// form, made while one is up, leaves them with the first, since Run disposes it.
+			if (!Global.runFormUp)
+			{
+				Global.runTextOut = richTextOut;
+				Global.runTextOut.Clear();
+				Global.objRunForm = this;
+			}
 			Width = runWidth;
 			Height = runHeight;
 			CenterToScreen();

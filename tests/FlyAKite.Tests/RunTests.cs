@@ -25,6 +25,16 @@ namespace FlyAKiteTests
                 Assert.Equal(1, FlyAKite.Param.lines);
                 Assert.Equal(9315.0, FlyAKite.Data[1].length);
                 Assert.Equal(8700.0, FlyAKite.Param.lOW);
+
+                // A second run window made while this one is up disposes itself and leaves the
+                // output with this one.
+                RunForm second = new RunForm();
+                second.Show();
+                second.Run(50, app.Startup);
+                Assert.True(second.IsDisposed);
+                Assert.Same(app.Run, Global.objRunForm);
+                app.Key(Keys.F11);
+                Assert.StartsWith("Output Screen: Cleared ", App.Get<RichTextBox>(app.Run, "richTextOut").Text);
             }
         }
 
