@@ -1568,8 +1568,9 @@ namespace MyNamespace
         //*****************************************************************************************
         private void textBoxH_TextChanged(object sender, System.EventArgs e)
         {
-            // While a calculation runs, edits are not validated or committed.
-            if(Common.running) return;
+            // While a calculation runs, edits are not validated or committed, so Change It stays
+            // off until the box is edited again.
+            if(Common.running) { buttonH.Enabled = false; return; }
             
             // Setting Text inside its own TextChanged raises the event again. The nested call sees
             // text with no trailing space, so it does not commit a second time.
@@ -1596,7 +1597,7 @@ namespace MyNamespace
         //*****************************************************************************************
         private void textBoxLOW_TextChanged(object sender, System.EventArgs e)
         {
-            if(Common.running) return;
+            if(Common.running) { buttonLOW.Enabled = false; return; }
             
             textBoxLOW.Text = textBoxLOW.Text.TrimStart(' ');
             if(textBoxLOW.Text == "") buttonLOW.Enabled = true;
@@ -1617,7 +1618,7 @@ namespace MyNamespace
         //*****************************************************************************************
         private void textBoxFac1_TextChanged(object sender, System.EventArgs e)
         {
-            if(Common.running) return;
+            if(Common.running) { buttonFac1.Enabled = false; return; }
             
             textBoxFac1.Text = textBoxFac1.Text.TrimStart(' ');
             if(textBoxFac1.Text == "") buttonFac1.Enabled = true;
@@ -1638,7 +1639,7 @@ namespace MyNamespace
         //*****************************************************************************************
         private void textBoxFac2_TextChanged(object sender, System.EventArgs e)
         {
-            if(Common.running) return;
+            if(Common.running) { buttonFac2.Enabled = false; return; }
             
             textBoxFac2.Text = textBoxFac2.Text.TrimStart(' ');
             if(textBoxFac2.Text == "") buttonFac2.Enabled = true;
@@ -1659,7 +1660,7 @@ namespace MyNamespace
         //*****************************************************************************************
         private void textBoxLineN_TextChanged(object sender, System.EventArgs e)
         {
-            if(Common.running) return;
+            if(Common.running) { buttonLineN.Enabled = false; return; }
             
             textBoxLineN.Text = textBoxLineN.Text.TrimStart(' ');
             if(textBoxLineN.Text == "") buttonLineN.Enabled = true;
@@ -1687,7 +1688,7 @@ namespace MyNamespace
         //*****************************************************************************************
         private void textBoxLength_TextChanged(object sender, System.EventArgs e)
         {
-            if(Common.running) return;
+            if(Common.running) { buttonLength.Enabled = false; return; }
             
             textBoxLength.Text = textBoxLength.Text.TrimStart(' ');
             if(textBoxLength.Text == "") buttonLength.Enabled = true;
@@ -1708,7 +1709,7 @@ namespace MyNamespace
         //*****************************************************************************************
         private void textBoxTension_TextChanged(object sender, System.EventArgs e)
         {
-            if(Common.running) return;
+            if(Common.running) { buttonTension.Enabled = false; return; }
             
             textBoxTension.Text = textBoxTension.Text.TrimStart(' ');
             if(textBoxTension.Text == "") buttonTension.Enabled = true;
@@ -1729,7 +1730,7 @@ namespace MyNamespace
         //*****************************************************************************************
         private void textBoxZeta_TextChanged(object sender, System.EventArgs e)
         {
-            if(Common.running) return;
+            if(Common.running) { buttonZeta.Enabled = false; return; }
             
             textBoxZeta.Text = textBoxZeta.Text.TrimStart(' ');
             if(textBoxZeta.Text == "") buttonZeta.Enabled = true;
@@ -1756,7 +1757,7 @@ namespace MyNamespace
         //*****************************************************************************************
         private void textBoxSa_TextChanged(object sender, System.EventArgs e)
         {
-            if(Common.running) return;
+            if(Common.running) { buttonSa.Enabled = false; return; }
             
             textBoxSa.Text = textBoxSa.Text.TrimStart(' ');
             if(textBoxSa.Text == "") buttonSa.Enabled = true;
@@ -1785,7 +1786,7 @@ namespace MyNamespace
         //*****************************************************************************************
         private void textBoxStart_TextChanged(object sender, System.EventArgs e)
         {
-            if(Common.running) return;
+            if(Common.running) { buttonStart.Enabled = false; return; }
             
             textBoxStart.Text = textBoxStart.Text.TrimStart(' ');
             if(textBoxStart.Text == "") buttonStart.Enabled = true;
@@ -1813,7 +1814,7 @@ namespace MyNamespace
         //*****************************************************************************************
         private void textBoxStop_TextChanged(object sender, System.EventArgs e)
         {
-            if(Common.running) return;
+            if(Common.running) { buttonStop.Enabled = false; return; }
             
             textBoxStop.Text = textBoxStop.Text.TrimStart(' ');
             if(textBoxStop.Text == "") buttonStop.Enabled = true;

@@ -69,6 +69,20 @@ namespace FlyAKiteTests
                 Assert.Equal(14.0, FlyAKite.Data[1].zeta);
                 Enter(config, "textBoxStop", "");
                 Assert.Equal(FlyAKite.Param.stop.ToString(), App.Get<TextBox>(config, "textBoxStop").Text);
+
+                // While a calculation runs, text typed into a box is not checked, so its Change It
+                // button is off.
+                app.Load("Running.txt", RunTests.Header + string.Concat(Enumerable.Repeat(" 9315 5 14 3\n", 100)) + "EOF\n");
+                bool enabled = true;
+                App.WhenShown(f => f == config && Common.running, f =>
+                {
+                    App.Get<TextBox>(config, "textBoxLOW").Text = "wide";
+                    enabled = App.Get<Button>(config, "buttonLOW").Enabled;
+                    App.Click(config, "buttonLOW");
+                });
+                App.Click(config, "buttonCalc");
+                Assert.False(enabled);
+                Assert.Equal(8700.0, FlyAKite.Param.lOW);
             }
         }
 

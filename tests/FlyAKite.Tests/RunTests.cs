@@ -10,7 +10,7 @@ namespace FlyAKiteTests
 {
     public class RunTests
     {
-        const string Header = "Kite data\n     Fac1     Fac2     L/W       H\n 20 35 8700 600\n    Len       T       Zeta      SA\n";
+        internal const string Header = "Kite data\n     Fac1     Fac2     L/W       H\n 20 35 8700 600\n    Len       T       Zeta      SA\n";
 
         [Fact]
         public void RunWindowHoldsMaxFlightsAndTheNominalFlight()
