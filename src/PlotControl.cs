@@ -69,6 +69,10 @@ namespace MyNamespace {
 		protected override void Dispose( bool disposing ) {
 			if( disposing ) {
 				if(components != null){components.Dispose();}
+				ThePen.Dispose();
+				GraphFont.Dispose();
+				gpY.Dispose();
+				foreach(Pen p in m_Pens) {if(p != null) p.Dispose();}
 			}
 			base.Dispose( disposing );
 		}
@@ -165,12 +169,12 @@ namespace MyNamespace {
 
 		private float UntranslateX(int x) {
 			float ux = 0;
-			ux = (x-ClientRectangle.Left+kXAxisIndent)*XTickValue+XOrigin;
+			ux = (x-ClientRectangle.Left-kXAxisIndent)*XTickValue/kScreenScale+XOrigin;
 			return ux;
 		}
 		private float UntranslateY(int y) {
 			float uy = 0;
-			uy = (ClientRectangle.Bottom - (y+kYAxisIndent))*YTickValue+YOrigin;
+			uy = (ClientRectangle.Bottom - (y+kYAxisIndent))*YTickValue/kScreenScale+YOrigin;
 			return uy;
 		}
 		#endregion
@@ -178,7 +182,7 @@ namespace MyNamespace {
 		#region Properties
 		public float XValue {
 			get{
-				return (float)(UntranslateX(((PointI)m_points[m_nCurrentIndex]).X)*m_fXTickValue+XOrigin);
+				return UntranslateX(((PointI)m_points[m_nCurrentIndex]).X);
 			}
 			set {
 				((PointI)m_points[m_nCurrentIndex]).X = TranslateX(value);
@@ -186,7 +190,7 @@ namespace MyNamespace {
 		}
 		public float YValue {
 			get{
-				return (float)(UntranslateY(((PointI)m_points[m_nCurrentIndex]).Y)*m_fYTickValue + YOrigin);
+				return UntranslateY(((PointI)m_points[m_nCurrentIndex]).Y);
 			}
 			set {
 				((PointI)m_points[m_nCurrentIndex]).Y = TranslateY(value);
@@ -293,8 +297,9 @@ namespace MyNamespace {
 			Pen pen2 = new Pen(Color.DarkSlateGray,1);
 			SolidBrush graphBrush = new SolidBrush(Color.Black);
 			Font f = new Font("Arial", 8);
+			StringFormat labelFormat = new StringFormat();
 
-			g.DrawString(m_LabelX, GraphFont, Brushes.Blue, new PointF(115, ClientRectangle.Bottom-16), new StringFormat());
+			g.DrawString(m_LabelX, GraphFont, Brushes.Blue, new PointF(115, ClientRectangle.Bottom-16), labelFormat);
 
 			float xv = XOrigin;
 
@@ -325,6 +330,7 @@ namespace MyNamespace {
 			graphBrush.Dispose();
 			pen2.Dispose();
 			f.Dispose();
+			labelFormat.Dispose();
 		}
 
 		void DrawYAxis(Graphics g) {
@@ -356,8 +362,8 @@ namespace MyNamespace {
 					g.DrawString(s, f, graphBrush, ClientRectangle.Left+ kXAxisIndent-f.Height-24, y);
 					size = 6;
 				}
-				g.DrawLine(ThePen, ClientRectangle.Left+kXAxisIndent-size, ClientRectangle.Bottom-(y+kYAxisIndent),
-					ClientRectangle.Left+kXAxisIndent+size, ClientRectangle.Bottom-(y+kYAxisIndent));
+				g.DrawLine(ThePen, ClientRectangle.Left+kXAxisIndent-size, y,
+					ClientRectangle.Left+kXAxisIndent+size, y);
 
 				yv+=YTickValue;
 				gridY++;
@@ -366,6 +372,7 @@ namespace MyNamespace {
 			graphBrush.Dispose();
 			pen2.Dispose();
 			f.Dispose();
+			verticalFormat.Dispose();
 		}
 		#endregion
 
