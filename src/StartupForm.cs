@@ -268,10 +268,14 @@ namespace MyNamespace
 
         void SetFonts()
         {
+            // The box keeps its font when the new one is equal, so the old one is released only
+            // when it is replaced.
+            System.Drawing.Font oldFont = textBoxMaxFlights.Font;
             if (bMaxFlights == true)
                 textBoxMaxFlights.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
             else
                 textBoxMaxFlights.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
+            if (textBoxMaxFlights.Font != oldFont) oldFont.Dispose();
             buttonRun.Enabled = bMaxFlights;
         }
 
