@@ -341,8 +341,9 @@ namespace MyNamespace
         }
 
         /// <summary>
-        /// With ext "txt": "  data  x" becomes "data.txt", "run.out" is kept, and "dir\\" becomes
-        /// "dir\\.txt", then "dir" after the "\\." cut.
+        /// With ext "txt": "  data  x" becomes "data.txt", "run.out" is kept, "../kite/data" becomes
+        /// "../kite/data.txt", and "dir/" becomes "dir/.txt", then "dir" after the "/." cut (with
+        /// the platform's directory separator in place of "/").
         /// </summary>
         public static void FixFName(ref string fName, string ext)
         {
@@ -353,13 +354,13 @@ namespace MyNamespace
             fName = fName.TrimEnd('.');
             if (fName == "") return;
             int nn;
-            nn = fName.IndexOf("\\");
-            // The dot is searched from just after the first backslash, or from the start when
-            // there is none.
+            nn = fName.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+            // The dot is searched from just after the last directory separator, or from the start
+            // when there is none, so a dot in a folder name counts for nothing.
             n = fName.IndexOf('.', nn + 1);
             if (n < 0 && ext != "") fName = fName + "." + ext;
             n = fName.IndexOf(":.");
-            if (n < 0) n = fName.IndexOf("\\.");
+            if (n < 0) n = fName.IndexOf(System.IO.Path.DirectorySeparatorChar + ".", System.Math.Max(nn, 0));
             if (n >= 0) fName = fName.Substring(0, n);
         }
 
