@@ -78,7 +78,7 @@ namespace MyNamespace
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.Resources.ResourceManager resources_Renamed = new System.Resources.ResourceManager(typeof(MyNamespace.RunForm));
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(MyNamespace.RunForm));
 			this.richTextOut = new System.Windows.Forms.RichTextBox();
 			this.mainMenuRun = new System.Windows.Forms.MainMenu();
 			this.menuItemFile = new System.Windows.Forms.MenuItem();
@@ -448,13 +448,13 @@ namespace MyNamespace
 			Controls.Add(buttonLog);
 			Controls.Add(buttonClearLogFile);
 			Controls.Add(richTextOut);
-			Icon = ((System.Drawing.Icon)(resources_Renamed.GetObject("$this.Icon")));
+			Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			Menu = mainMenuRun;
 			Name = "RunForm";
 			StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			Text = "<App.Title> - Run";
 			Resize += new System.EventHandler(this.RunForm_Resize);
-			Closing += new System.ComponentModel.CancelEventHandler(this.memberFormClosing);
+			Closing += new System.ComponentModel.CancelEventHandler(this.RunForm_Closing);
 			this.ResumeLayout(false);
 		}
 		public void Run(int iMaxFlights, MyNamespace.StartupForm callerForm)
@@ -699,7 +699,7 @@ namespace MyNamespace
 			richTextOut.SetBounds(1, textTop, ClientRectangle.Width - 2, ClientRectangle.Height - textTop - 1);
 		} // end private void RunForm_Resize( object sender, System.EventArgs e )
 		
-		private void memberFormClosing(System.Object sender, System.ComponentModel.CancelEventArgs e)
+		private void RunForm_Closing(System.Object sender, System.ComponentModel.CancelEventArgs e)
 		{
 
 			// The first close while a run is in progress only requests the abort and cancels the
@@ -739,7 +739,7 @@ namespace MyNamespace
 			else
 				objStartupForm.Show();
 			
-		} // end private void memberFormClosing( object sender, System.ComponentModel.CancelEventArgs e )
+		} // end private void RunForm_Closing( object sender, System.ComponentModel.CancelEventArgs e )
 		
 		void buttonPlot_Click(System.Object sender, System.EventArgs e)
 		{

@@ -176,7 +176,7 @@ namespace MyNamespace
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "<App.Title> - Startup";
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.memberFormClosing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.StartupForm_Closing);
 			this.ResumeLayout(false);
 
         }
@@ -303,7 +303,7 @@ namespace MyNamespace
                 timerStartup.Enabled = false;
         }
 
-        private void memberFormClosing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void StartupForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             Dispose(true);
         }
