@@ -79,7 +79,7 @@ namespace MyNamespace
        {
            string stEx1, stEx2;
            stEx2 = ""; 
-           string curDir = System.Environment.CurrentDirectory.ToString();
+           string curDir = System.Environment.CurrentDirectory;
            if (!quiet) { DoubleSpace(); }
            // dir reports where the file was opened: the current directory, homeDir, or "" when
            // both fail.
@@ -138,7 +138,7 @@ namespace MyNamespace
            try
            { inF = new StreamReader(fName); return true; }
            catch (Exception er)
-           { stEx = er.Message.ToString(); return false; }
+           { stEx = er.Message; return false; }
        }
 
        public static bool OpenWrite(out StreamWriter outF, string fName)
@@ -237,7 +237,7 @@ namespace MyNamespace
            try 
            {
                if (!quiet) DoubleSpace();
-               previousDir = System.Environment.CurrentDirectory.ToString();
+               previousDir = System.Environment.CurrentDirectory;
                // Naming the current directory counts as no change.
                if (dir == previousDir) dir = "";
                if (dir != "") System.IO.Directory.SetCurrentDirectory(dir); 
@@ -247,9 +247,9 @@ namespace MyNamespace
            finally 
            { if (!quiet) 
                    {
-                     if (System.Environment.CurrentDirectory.ToString() != previousDir)
-                       WriteTLn("Directory changed to " + System.Environment.CurrentDirectory.ToString()); 
-                     else WriteTLn("Directory not changed " + System.Environment.CurrentDirectory.ToString());
+                     if (System.Environment.CurrentDirectory != previousDir)
+                       WriteTLn("Directory changed to " + System.Environment.CurrentDirectory); 
+                     else WriteTLn("Directory not changed " + System.Environment.CurrentDirectory);
                      WriteTLn("Home directory is " + homeDir);
                    }
            }

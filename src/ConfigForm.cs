@@ -1065,7 +1065,7 @@ namespace MyNamespace
             System.IO.StreamWriter sw;
             // Current directory is saved and switched to homeDir, so a relative data file name is
             // written there. It is restored at the end.
-            string home = Environment.CurrentDirectory.ToString();
+            string home = Environment.CurrentDirectory;
             Directory.SetCurrentDirectory(Common.homeDir);
 
             string FName = Common.dataFile;
@@ -1098,13 +1098,13 @@ namespace MyNamespace
 
                     // File layout: title and version, optional system line, a blank line, the data
                     // file name with the time, the data itself, then EOF.
-                    Common.WriteLn((RichTextBox)null, sw);
-                    Common.Write((RichTextBox)null, sw, "Flight data file " + Common.dataFile);
-                    Common.WriteLn2((RichTextBox)null, sw, ", " + s1);
+                    Common.WriteLn(null, sw);
+                    Common.Write(null, sw, "Flight data file " + Common.dataFile);
+                    Common.WriteLn2(null, sw, ", " + s1);
 
                     RunForm.OutputData(null, sw);
 
-                    Common.WriteLn2((RichTextBox)null, sw, "EOF");
+                    Common.WriteLn2(null, sw, "EOF");
                     sw.Close();
                 }
             }
@@ -1211,7 +1211,7 @@ namespace MyNamespace
         //*****************************************************************************************
         private void buttonSelectFile_Click(object sender, System.EventArgs e)
         {
-            string home = Environment.CurrentDirectory.ToString();
+            string home = Environment.CurrentDirectory;
 
             // Reset clears settings from any earlier use of the shared dialog before new ones are
             // applied.
@@ -1228,7 +1228,7 @@ namespace MyNamespace
 
             if(openFileDialogConfig.ShowDialog() == DialogResult.OK)
             {
-                home = openFileDialogConfig.FileName.ToString();
+                home = openFileDialogConfig.FileName;
                 // The chosen path is split at its last directory separator into folder and name.
                 int i1 = home.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                 Common.selectPath = home.Substring(0, i1);
@@ -1908,7 +1908,7 @@ namespace MyNamespace
 
             // The shown path is the process current directory. Directory changes and file
             // selection both move it.
-            labelFilePath.Text = "File path: " + Environment.CurrentDirectory.ToString();
+            labelFilePath.Text = "File path: " + Environment.CurrentDirectory;
             labelSelectedFile.Text = "Selected file: " + Common.selectFile;
             DisplayDataFile();
             DisplayLogFile();

@@ -89,7 +89,7 @@ name1 = product;
         author = copyright;
         address = trademark;
         string[] xx = title.Split(new char[] { ' ' });
-        pName = xx[0].ToString();
+        pName = xx[0];
 }
 /// <summary>
 /// runTextOut must be assigned before the first call. No newline is added.

@@ -400,7 +400,7 @@ namespace MyNamespace
          }
          catch(Exception xcp)
          {
-            Console.WriteLine(xcp.Message.ToString());
+            Console.WriteLine(xcp.Message);
             Common.ReportError("menuPrintPreview_Click", xcp.Message);
          }
       }

@@ -104,7 +104,7 @@ namespace MyNamespace {
 					int i, j;
 					for(j=0;j<NumberOfPens;j++) {
 						m_points2.Clear();
-						int s = (int)(j<NumberOfPens-1 ? m_NextGraphStart[j+1] : m_nNumberOfPoints);
+						int s = j<NumberOfPens-1 ? m_NextGraphStart[j+1] : m_nNumberOfPoints;
 
 						i = 0;	// start index
 						// This pen's series runs from its own start index up to the next pen's
@@ -150,7 +150,7 @@ namespace MyNamespace {
 		private int TranslateX(float x){
 			int tx = 0;
 			tx = ClientRectangle.Left+kXAxisIndent +
-				(int)((float)x*kScreenScale/this.XTickValue) -
+				(int)(x*kScreenScale/this.XTickValue) -
 				(int)(this.XOrigin*kScreenScale/this.XTickValue);
 			return tx;
 		}
@@ -162,7 +162,7 @@ namespace MyNamespace {
 		private int TranslateY(float y) {
 			int ty = 0;
 			ty = ClientRectangle.Bottom -
-				((int)((float)y*kScreenScale/this.YTickValue) + kYAxisIndent -
+				((int)(y*kScreenScale/this.YTickValue) + kYAxisIndent -
 				(int)(this.YOrigin*kScreenScale/this.YTickValue));
 			return ty;
 		}

@@ -618,7 +618,7 @@ namespace MyNamespace
                 aboutForm.ShowDialog();
                 if (aboutForm.DialogResult == DialogResult.Cancel) aboutForm.Dispose();
            }
-            catch (Exception ex) {Console.WriteLine(ex.Message.ToString()); return;}
+            catch (Exception ex) {Console.WriteLine(ex.Message); return;}
         }
 
         private void buttonPlotKite_Click(object sender, System.EventArgs e)

@@ -482,7 +482,7 @@ namespace MyNamespace
 				
 				// Defaults are filled only when unset, so a path or filter chosen earlier survives
 				// reopening this form.
-				if (Common.homeDir == null) Common.homeDir = System.Environment.CurrentDirectory.ToString();
+				if (Common.homeDir == null) Common.homeDir = System.Environment.CurrentDirectory;
 				if (Common.selectPath == null) Common.selectPath = Common.homeDir;
 				if (Common.selectFile == null) Common.selectFile = "";
 				if (Common.selectFilter == 0) Common.selectFilter = 1;
@@ -530,7 +530,7 @@ namespace MyNamespace
 			Global.runTextOut.Text = "";
 			Common.WriteLn2("Output Screen: Cleared " + dateString);
 
-			Common.WriteLn(Global.runTextOut, (System.IO.StreamWriter)null, Global.title + ", " + Global.version);
+			Common.WriteLn(Global.runTextOut, null, Global.title + ", " + Global.version);
             if (Global.system != "")
 				Common.WriteLn("Run on: " + Global.system);
 			Common.WriteLn();
@@ -595,7 +595,7 @@ namespace MyNamespace
 			
 			catch (System.Exception aboutError)
 			{
-				Console.WriteLine(aboutError.Message.ToString());
+				Console.WriteLine(aboutError.Message);
 			}
 		} // end private void menuItemAbout_Click( object sender, System.EventArgs e )
 		
