@@ -28,11 +28,11 @@ public Global () {
   GetAssemblyAttributes ();
 }
   public static bool IsInt32 (string sInt32) {
-    try {int j1 = Int32.Parse(sInt32); return true;
+    try {Int32.Parse(sInt32); return true;
     } catch { return false; }
   }
  public static bool IsDouble (string sInt32) {
-    try {double j1 = Double .Parse(sInt32); return true;
+    try {Double.Parse(sInt32); return true;
     } catch { return false; }
   }
   /// <summary>
@@ -41,8 +41,7 @@ public Global () {
   /// </summary>
   public static string DeleteExtraDelimiters (string st) {
   try {
-    string s="";
-  s =st;
+    string s=st;
   s=s.Replace(',',' ');
   s=s.Replace('\"',' ');
   s=s.Trim(new char[]{' '});

@@ -92,8 +92,6 @@ namespace MyNamespace {
 		protected override void OnPaint(PaintEventArgs pe) {
 
 			Graphics g = pe.Graphics;
-			Pen pen = m_Pens[0];
-			Rectangle theRect = ClientRectangle;
 
 			DrawXAxis(g);
 			DrawYAxis(g);
@@ -293,8 +291,6 @@ namespace MyNamespace {
 
 		#region Axis Drawing
 		void DrawXAxis(Graphics g) {
-			Pen pen1 = new Pen(Color.Blue,1);
-			Pen pen2 = new Pen(Color.DarkSlateGray,1);
 			SolidBrush graphBrush = new SolidBrush(Color.Black);
 			Font f = new Font("Arial", 8);
 			StringFormat labelFormat = new StringFormat();
@@ -326,9 +322,7 @@ namespace MyNamespace {
 			g.DrawLine(ThePen,
 				ClientRectangle.Left+kXAxisIndent, ClientRectangle.Bottom-kYAxisIndent+1,
 				ClientRectangle.Right, ClientRectangle.Bottom-kYAxisIndent+1);
-			pen1.Dispose();
 			graphBrush.Dispose();
-			pen2.Dispose();
 			f.Dispose();
 			labelFormat.Dispose();
 		}
@@ -342,8 +336,6 @@ namespace MyNamespace {
 
 			// GraphFont
 			StringFormat verticalFormat = new StringFormat(StringFormatFlags.DirectionVertical);
-			Pen pen1 = new Pen(Color.Blue, 1);
-			Pen pen2 = new Pen(Color.DarkSlateGray, 1);
 			SolidBrush graphBrush = new SolidBrush(Color.SlateGray);
 			Font f = new Font("Arial", 8);
 
@@ -368,9 +360,7 @@ namespace MyNamespace {
 				yv+=YTickValue;
 				gridY++;
 			}
-			pen1.Dispose();
 			graphBrush.Dispose();
-			pen2.Dispose();
 			f.Dispose();
 			verticalFormat.Dispose();
 		}

@@ -403,7 +403,6 @@ namespace MyNamespace
 		public void Plot()
 		{
             screen = Screen.PrimaryScreen;
-            Size screenSize = new Size(screen.Bounds.Width, screen.Bounds.Height);
             // Plots the current flight with automatic scaling.
             buttonAuto_Click();
             buttonExit.Focus();
@@ -649,7 +648,6 @@ namespace MyNamespace
             PlotControlXY.LabelY = "Y - Altitude in feet";
             PlotControlXY.AddPen(0,Color.Green,2);
             PlotControlXY.m_bConnectPoints = true;
-            float d = .75F*PlotControlXY.XTickValue/28;
             FlyAKite.GetParam();
             FlyAKite.GetCase(flightNo);
             // A zero factor means none has been computed for this case yet. The range is narrowed

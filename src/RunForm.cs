@@ -477,8 +477,8 @@ namespace MyNamespace
 				Text = Global.title + " - Run";
 				
 				objStartupForm = callerForm;
-				Common com = new Common();
-				FlyAKite fak = new FlyAKite(iMaxFlights);
+				new Common();
+				new FlyAKite(iMaxFlights);
 				
 				// Defaults are filled only when unset, so a path or filter chosen earlier survives
 				// reopening this form.
