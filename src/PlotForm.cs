@@ -423,7 +423,7 @@ namespace MyNamespace
             }
             PlotControlXY.Reset();
             PlotControlXY.NumberOfPens = 3;
-            PlotControlXY.XTickValue = (float)Math.Ceiling((stopX-startX)*28/925);
+            PlotControlXY.XTickValue = (float)Math.Ceiling((stopX-startX)*PlotControl.kScreenScale/PlotControl.kPixelsForX);
             PlotControlXY.YTickValue = .1F;
             PlotControlXY.XOrigin = startX;
             PlotControlXY.YOrigin = -1;
@@ -431,7 +431,7 @@ namespace MyNamespace
             PlotControlXY.LabelY = "Amplitude";
             PlotControlXY.AddPen(0,Color.Red,2);
             PlotControlXY.m_bConnectPoints = true;
-            float d = .75F*PlotControlXY.XTickValue/28;
+            float d = .75F*PlotControlXY.XTickValue/PlotControl.kScreenScale;
             for (float x = startX; x < stopX; x += d)
                 PlotControlXY.AddPoint(x,(float)Math.Sin(x/dPR));
             // The loop stops short of stopX, so the end value is added explicitly.
@@ -638,7 +638,7 @@ namespace MyNamespace
             // The tick size is rounded up to a multiple of 100 feet and used for both axes, so
             // distances keep the same scale. Example: a range of -20000 to 10000 gives
             // 30000*28/925 = 908.1, ceiling 909, then 1000 feet per tick.
-            PlotControlXY.XTickValue = (float)Math.Ceiling((stopX-startX)*28/925);
+            PlotControlXY.XTickValue = (float)Math.Ceiling((stopX-startX)*PlotControl.kScreenScale/PlotControl.kPixelsForX);
             PlotControlXY.XTickValue = 100*(float)Math.Ceiling(PlotControlXY.XTickValue/100.0);
             PlotControlXY.YTickValue = PlotControlXY.XTickValue;
             PlotControlXY.XOrigin = startX;
@@ -663,7 +663,7 @@ namespace MyNamespace
             FlyAKite.ResetToFlyer();
             double X = 0;
             // The integration step is 1/28 of a tick, about 35.7 feet at 1000 feet per tick.
-            double dX = PlotControlXY.XTickValue/28;
+            double dX = PlotControlXY.XTickValue/PlotControl.kScreenScale;
             PlotControlXY.AddPoint(0,0);
             // The first leg runs from the flyer out to lengthD. The last step is clamped so this
             // leg ends exactly at the line length, where the first tension mark is drawn.
