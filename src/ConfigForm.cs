@@ -1065,7 +1065,7 @@ namespace MyNamespace
             System.IO.StreamWriter sw;
             // Current directory is saved and switched to homeDir, so a relative data file name is
             // written there. It is restored at the end.
-            string home = Environment.CurrentDirectory;
+            string curDir = Environment.CurrentDirectory;
             Directory.SetCurrentDirectory(Common.homeDir);
 
             string FName = Common.dataFile;
@@ -1093,14 +1093,14 @@ namespace MyNamespace
 
                     // A new DateTimePicker holds the current date and time. It is used only for
                     // that timestamp text.
-                    DateTimePicker dT1 = new System.Windows.Forms.DateTimePicker();
-                    string s1 = dT1.Value.ToString();
+                    DateTimePicker dateTimeNow = new System.Windows.Forms.DateTimePicker();
+                    string dateString = dateTimeNow.Value.ToString();
 
                     // File layout: title and version, optional system line, a blank line, the data
                     // file name with the time, the data itself, then EOF.
                     Common.WriteLn(null, sw);
                     Common.Write(null, sw, "Flight data file " + Common.dataFile);
-                    Common.WriteLn2(null, sw, ", " + s1);
+                    Common.WriteLn2(null, sw, ", " + dateString);
 
                     RunForm.OutputData(null, sw);
 
@@ -1110,7 +1110,7 @@ namespace MyNamespace
             }
             // Runs whether or not the file could be opened, so the current directory is always put
             // back.
-            Directory.SetCurrentDirectory(home);
+            Directory.SetCurrentDirectory(curDir);
         }
 
         //*****************************************************************************************
@@ -1211,12 +1211,12 @@ namespace MyNamespace
         //*****************************************************************************************
         private void buttonSelectFile_Click(object sender, System.EventArgs e)
         {
-            string home = Environment.CurrentDirectory;
+            string path = Environment.CurrentDirectory;
 
             // Reset clears settings from any earlier use of the shared dialog before new ones are
             // applied.
             openFileDialogConfig.Reset();
-            openFileDialogConfig.InitialDirectory = home;
+            openFileDialogConfig.InitialDirectory = path;
 
             openFileDialogConfig.Filter = "XICalc files (txt files (*.txt)|*.txt|All files(*.*)|*.*";
 
@@ -1228,11 +1228,11 @@ namespace MyNamespace
 
             if(openFileDialogConfig.ShowDialog() == DialogResult.OK)
             {
-                home = openFileDialogConfig.FileName;
+                path = openFileDialogConfig.FileName;
                 // The chosen path is split at its last directory separator into folder and name.
-                int i1 = home.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-                Common.selectPath = home.Substring(0, i1);
-                Common.selectFile = home.Substring(i1 + 1);
+                int i1 = path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                Common.selectPath = path.Substring(0, i1);
+                Common.selectFile = path.Substring(i1 + 1);
 
                 // The chosen folder becomes the current directory, so the list below shows its
                 // files.

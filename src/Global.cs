@@ -31,8 +31,8 @@ public Global () {
     try {Int32.Parse(sInt32); return true;
     } catch { return false; }
   }
- public static bool IsDouble (string sInt32) {
-    try {Double.Parse(sInt32); return true;
+ public static bool IsDouble (string sDouble) {
+    try {Double.Parse(sDouble); return true;
     } catch { return false; }
   }
   /// <summary>
@@ -87,8 +87,8 @@ name1 = product;
         name2 = description;
         author = copyright;
         address = trademark;
-        string[] xx = title.Split(new char[] { ' ' });
-        pName = xx[0];
+        string[] words = title.Split(new char[] { ' ' });
+        pName = words[0];
 }
 /// <summary>
 /// runTextOut must be assigned before the first call. No newline is added.

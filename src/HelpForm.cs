@@ -268,8 +268,8 @@ namespace MyNamespace
             PLn( "" );
             PLn( "Reading Help File: " + HelpFile );
             string nextLine;
-            string fullName;
-            if ( ! Common.OpenRead( out rdFile, HelpFile, out fullName ) )
+            string dir;
+            if ( ! Common.OpenRead( out rdFile, HelpFile, out dir ) )
             {
                PLn( "File not found: " + HelpFile );
                return;

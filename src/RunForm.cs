@@ -766,62 +766,62 @@ namespace MyNamespace
 		public static void buttonLoad_Click()
 		{
 
-			string dummy, filePath, fileName;
+			string line, filePath, dir;
 			System.IO.StreamReader inF;
 
 			filePath = Common.dataFile;
 			if (filePath == "") filePath = "Data.txt";
 			
-			if (!Common.OpenRead(out inF, filePath, out fileName))
+			if (!Common.OpenRead(out inF, filePath, out dir))
 				return;
 			
 			Common.WriteLn("Reading data file " + filePath);
-			dummy = "";
+			line = "";
 			// At end of file ReadLine returns null and ToUpper throws. The catch substitutes the
 			// marker being searched for, so the loop ends instead of spinning.
-			while ((dummy != null) && (dummy.IndexOf("FAC") == -1))
+			while ((line != null) && (line.IndexOf("FAC") == -1))
 			{
 				try
 				{
-					dummy = inF.ReadLine().ToUpper();
+					line = inF.ReadLine().ToUpper();
 				}
 				catch
 				{
-					dummy = "FAC";
+					line = "FAC";
 				}
 			}
 			do
 			{
 				try
 				{
-					dummy = inF.ReadLine().ToUpper();
+					line = inF.ReadLine().ToUpper();
 				}
 				catch
 				{
 					// Past end of file the parameter line becomes "0", so all four parameters read
 					// as 0.
-					dummy = "0";
+					line = "0";
 				}
-				dummy = dummy.Trim();
+				line = line.Trim();
 			}
-			while (dummy == "");
+			while (line == "");
 			
-			// Order matters: each NextDb consumes one token from dummy. Missing trailing fields
+			// Order matters: each NextDb consumes one token from line. Missing trailing fields
 			// come back as 0.
-			FlyAKite.Param.fac1 = NextDb(ref dummy);
-			FlyAKite.Param.fac2 = NextDb(ref dummy);
-			FlyAKite.Param.lOW = NextDb(ref dummy);
-			FlyAKite.Param.h = NextDb(ref dummy);
+			FlyAKite.Param.fac1 = NextDb(ref line);
+			FlyAKite.Param.fac2 = NextDb(ref line);
+			FlyAKite.Param.lOW = NextDb(ref line);
+			FlyAKite.Param.h = NextDb(ref line);
 			
-			while ((dummy != null) && (dummy.IndexOf("LEN") == -1))
+			while ((line != null) && (line.IndexOf("LEN") == -1))
 			{
 				try
 				{
-					dummy = inF.ReadLine().ToUpper();
+					line = inF.ReadLine().ToUpper();
 				}
 				catch
 				{
-					dummy = "LEN";
+					line = "LEN";
 				}
 			}
 			
@@ -830,44 +830,44 @@ namespace MyNamespace
 			{
 				try
 				{
-					dummy = inF.ReadLine().ToUpper();
+					line = inF.ReadLine().ToUpper();
 				}
 				catch
 				{
-					dummy = "EOF";
+					line = "EOF";
 				}
-				dummy = dummy.Trim();
-		    } while (dummy == "");
+				line = line.Trim();
+		    } while (line == "");
 			
 			// The check on i runs before ++i, so at most maxFlights rows are stored in
 			// Data[1..maxFlights]. Data[0] is not written here. Reading stops at a line containing
 			// EOF or at end of file.
-			while ((dummy != "") && (dummy != null) && (i < FlyAKite.Param.maxFlights) && (dummy.IndexOf("EOF") == -1))
+			while ((line != "") && (line != null) && (i < FlyAKite.Param.maxFlights) && (line.IndexOf("EOF") == -1))
 			{
 				++i;
-				FlyAKite.Data[i].length = NextDb(ref dummy);
-				FlyAKite.Data[i].tension = NextDb(ref dummy);
-				FlyAKite.Data[i].zeta = NextDb(ref dummy);
-				FlyAKite.Data[i].sA = NextDb(ref dummy);
-				FlyAKite.Data[i].factor = NextDb(ref dummy);
-				FlyAKite.Data[i].xKite = NextDb(ref dummy);
-				FlyAKite.Data[i].yKite = NextDb(ref dummy);
+				FlyAKite.Data[i].length = NextDb(ref line);
+				FlyAKite.Data[i].tension = NextDb(ref line);
+				FlyAKite.Data[i].zeta = NextDb(ref line);
+				FlyAKite.Data[i].sA = NextDb(ref line);
+				FlyAKite.Data[i].factor = NextDb(ref line);
+				FlyAKite.Data[i].xKite = NextDb(ref line);
+				FlyAKite.Data[i].yKite = NextDb(ref line);
 				
-				// Blank lines between flights are skipped, so dummy is never empty when the outer
+				// Blank lines between flights are skipped, so line is never empty when the outer
 				// test runs.
 				do
 				{
 					try
 					{
-						dummy = inF.ReadLine().ToUpper();
+						line = inF.ReadLine().ToUpper();
 					}
 					catch
 					{
-						dummy = "EOF";
+						line = "EOF";
 					}
-					dummy = dummy.Trim();
+					line = line.Trim();
 				}
-				while (dummy == "");
+				while (line == "");
 			}
 			FlyAKite.Param.lines = i;
 			FlyAKite.Param.lineN = 1;
