@@ -14,7 +14,7 @@ namespace MyNamespace
    public class HelpForm : System.Windows.Forms.Form
    {
       private System.Windows.Forms.MainMenu mainMenuHelp;
-      private System.Windows.Forms.MenuItem menuItem4;
+      private System.Windows.Forms.MenuItem menuSeparator;
       private System.Windows.Forms.MenuItem menuFile;
       private System.Windows.Forms.MenuItem menuPrintSetup;
       private System.Windows.Forms.MenuItem menuPrint;
@@ -35,7 +35,7 @@ namespace MyNamespace
 
       private string HelpFile;
 
-      #region Construction and & Destruction
+      #region Construction and Destruction
 
       /// <summary>
       /// HelpForm
@@ -79,7 +79,7 @@ namespace MyNamespace
          this.menuPrintSetup = new System.Windows.Forms.MenuItem();
          this.menuPrint = new System.Windows.Forms.MenuItem();
          this.menuPrintPreview = new System.Windows.Forms.MenuItem();
-         this.menuItem4 = new System.Windows.Forms.MenuItem();
+         this.menuSeparator = new System.Windows.Forms.MenuItem();
          this.menuExit = new System.Windows.Forms.MenuItem();
          this.richTextOut = new System.Windows.Forms.RichTextBox();
          this.labelTitle = new System.Windows.Forms.Label();
@@ -104,7 +104,7 @@ namespace MyNamespace
             this.menuPrintSetup,
             this.menuPrint,
             this.menuPrintPreview,
-            this.menuItem4,
+            this.menuSeparator,
             this.menuExit});
          this.menuFile.Text = "&File";
          // 
@@ -127,10 +127,10 @@ namespace MyNamespace
          this.menuPrintPreview.Text = "Print Pre&view";
          this.menuPrintPreview.Click += new System.EventHandler(this.menuPrintPreview_Click);
          // 
-         // menuItem4
+         // menuSeparator
          // 
-         this.menuItem4.Index = 3;
-         this.menuItem4.Text = "-";
+         this.menuSeparator.Index = 3;
+         this.menuSeparator.Text = "-";
          // 
          // menuExit
          // 

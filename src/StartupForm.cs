@@ -15,7 +15,7 @@ namespace MyNamespace
         private System.Windows.Forms.RichTextBox richTextIntro;
         private System.Windows.Forms.Button buttonDefault;
         private System.Windows.Forms.Timer timerStartup;
-        private System.Windows.Forms.Label labelMaxFilghts;
+        private System.Windows.Forms.Label labelMaxFlights;
         private System.Windows.Forms.TextBox textBoxMaxFlights;
 
 		private System.ComponentModel.IContainer components;
@@ -83,7 +83,7 @@ namespace MyNamespace
 			this.richTextIntro = new System.Windows.Forms.RichTextBox();
 			this.buttonRun = new System.Windows.Forms.Button();
 			this.buttonExit = new System.Windows.Forms.Button();
-			this.labelMaxFilghts = new System.Windows.Forms.Label();
+			this.labelMaxFlights = new System.Windows.Forms.Label();
 			this.textBoxMaxFlights = new System.Windows.Forms.TextBox();
 			this.buttonDefault = new System.Windows.Forms.Button();
 			this.timerStartup = new System.Windows.Forms.Timer(this.components);
@@ -125,13 +125,13 @@ namespace MyNamespace
 			this.buttonExit.Click += new System.EventHandler(this.buttonExit_Click);
 			this.buttonExit.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
 			// 
-			// labelMaxFilghts
+			// labelMaxFlights
 			// 
-			this.labelMaxFilghts.Location = new System.Drawing.Point(472, 192);
-			this.labelMaxFilghts.Name = "labelMaxFilghts";
-			this.labelMaxFilghts.Size = new System.Drawing.Size(120, 16);
-			this.labelMaxFilghts.TabIndex = 3;
-			this.labelMaxFilghts.Text = "Max Flights/Data File";
+			this.labelMaxFlights.Location = new System.Drawing.Point(472, 192);
+			this.labelMaxFlights.Name = "labelMaxFlights";
+			this.labelMaxFlights.Size = new System.Drawing.Size(120, 16);
+			this.labelMaxFlights.TabIndex = 3;
+			this.labelMaxFlights.Text = "Max Flights/Data File";
 			// 
 			// textBoxMaxFlights
 			// 
@@ -167,7 +167,7 @@ namespace MyNamespace
 			this.ClientSize = new System.Drawing.Size(600, 470);
 			this.Controls.Add(this.buttonDefault);
 			this.Controls.Add(this.textBoxMaxFlights);
-			this.Controls.Add(this.labelMaxFilghts);
+			this.Controls.Add(this.labelMaxFlights);
 			this.Controls.Add(this.buttonExit);
 			this.Controls.Add(this.buttonRun);
 			this.Controls.Add(this.richTextIntro);
