@@ -796,23 +796,23 @@ namespace MyNamespace
 
         private void buttonAuto_Click()
         {
-            buttonAuto_Click2();
+            AutoDisplay();
         }
 
         /// <summary>
-        /// Two passes are needed because buttonAuto_Click1 sizes the axes from the maxX and minY
+        /// Two passes are needed because ScaleAndPlot sizes the axes from the maxX and minY
         /// left by the previous plot, and only then plots. The first pass records this flight's
         /// extents. The second rounds them out to whole thousands and redraws. Example: maxX 12345
         /// and minY -2345 give Stop X 13000 and Start Y -3000.
         /// </summary>
-        private void buttonAuto_Click2()
+        private void AutoDisplay()
         {
             // compute
-            buttonAuto_Click1();
-            buttonAuto_Click1();
+            ScaleAndPlot();
+            ScaleAndPlot();
         }
 
-        private void buttonAuto_Click1()
+        private void ScaleAndPlot()
         {
             stopX = 1000*(float)Math.Ceiling(maxX/1000);
             startY = 1000*(float)Math.Floor(minY/1000);
@@ -862,7 +862,7 @@ namespace MyNamespace
             if (flightNo < 1) flightNo = FlyAKite.Param.lines;
             textBoxFlightNo.Text = flightNo.ToString();
             DisplayFlightNo();
-            buttonAuto_Click2();
+            AutoDisplay();
             buttonPrev.Focus();
         }
 
@@ -873,7 +873,7 @@ namespace MyNamespace
             if (flightNo > FlyAKite.Param.lines) flightNo = 1;
             textBoxFlightNo.Text = flightNo.ToString();
             DisplayFlightNo();
-            buttonAuto_Click2();
+            AutoDisplay();
             buttonNext.Focus();
         }
 
