@@ -108,12 +108,15 @@ namespace FlyAKiteTests
                 // Each page records whether it went to a preview: Preview (after Print Setup's OK), Print,
                 // Print, Preview.
                 List<bool>[] pages = { new List<bool>(), new List<bool>(), new List<bool>(), new List<bool>() };
+                bool[] ended = new bool[4];
                 int call = 0;
                 document.PrintPage += (s, e) => pages[call].Add(document.PrintController.IsPreview);
+                document.EndPrint += (s, e) => ended[call] = true;
                 PrintPreviewDialog previewDialog = (PrintPreviewDialog)App.Field(help, "printPreviewDialog");
                 Action previewStep = delegate
                 {
-                    App.WhenShown(f => f == previewDialog, f => f.Close());
+                    // Closed once it has drawn its pages, however long that takes.
+                    App.WhenShown(f => f == previewDialog && ended[call], f => f.Close());
                     App.Call(help, "menuPrintPreview_Click", help, EventArgs.Empty);
                 };
                 Action printStep = delegate
